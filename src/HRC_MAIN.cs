@@ -254,6 +254,9 @@ namespace HootRomChecker
                 MessageBox.Show("iniの_data_dirが見つからない、または指定されていません", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+            // 検査中のDoEventsで開く・再実行が入れ子に動かないよう、終わるまで無効にする
+            S_01Open.Enabled = false;
+            S_01ReExec.Enabled = false;
             // 【START】romファイルの一覧を取得
             m_Log(new string('-', 256), false);
             m_Log("romの検索", false);
@@ -290,6 +293,8 @@ namespace HootRomChecker
             m_Log(new string('-', 256), false);
             m_Log("終了しました", false);
             toolStripStatusLabel01.Text = "解析完了しました";
+            S_01Open.Enabled = true;
+            S_01ReExec.Enabled = true;
 
             // 進捗の初期化
             m_Clear();
@@ -760,9 +765,12 @@ namespace HootRomChecker
         /// <param name="e"></param>
         private void S_01Open_Click(object sender, EventArgs e)
         {
+            var tFileName = openFileDialog.FileName;
             openFileDialog.FileName = string.Empty;
             if (openFileDialog.ShowDialog() != DialogResult.OK)
             {
+                // 取り消した時は前に開いたiniを残す(再実行と終了時のDirの保存に使う)
+                openFileDialog.FileName = tFileName;
                 return;
             }
             m_ReadIniFile(openFileDialog.FileName);

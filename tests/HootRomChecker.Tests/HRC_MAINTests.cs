@@ -92,6 +92,14 @@ namespace HootRomChecker.Tests
             objForm.Size = new Size(700, 500);
             m_Field<ToolStripMenuItem>(objForm, "S_02NoLogTime").Checked = true;
             m_Field<OpenFileDialog>(objForm, "openFileDialog").FileName = Path.Combine(Path.GetTempPath(), "x.ini");
+            // 開くを取り消しても、前に開いたiniのフォルダが保存される
+            var objTimer = new Timer() { Interval = 100 };
+            objTimer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(w => w != objForm).ToList().ForEach(w => w.Close());
+            objTimer.Start();
+            // 検査のテストが消したフォルダをカレントに残さない(Monoのダイアログが読む)
+            Environment.CurrentDirectory = Path.GetTempPath();
+            m_Click(objForm, "S_01Open_Click");
+            objTimer.Stop();
             m_Click(objForm, "S_01Exit_Click");
 
             var objNext = new HRC_MAIN();
@@ -178,7 +186,13 @@ namespace HootRomChecker.Tests
             Assert.Equal(tLines, File.ReadAllLines(tLogFiles[0], Encoding.Unicode));
 
             m_Field<ToolStripMenuItem>(objForm, "S_02NoLogTime").Checked = false;
+            // 検査中に押された再実行は、途中の検査を崩さない
+            var tClicked = false;
+            var objTimer = new Timer() { Interval = 1 };
+            objTimer.Tick += (s, e) => { objTimer.Stop(); tClicked = true; m_Field<ToolStripMenuItem>(objForm, "S_01ReExec").PerformClick(); };
+            objTimer.Start();
             m_Click(objForm, "S_01ReExec_Click");
+            Assert.True(tClicked);
             var tStamped = m_LogLines(objForm);
             Assert.Equal(tLines, tStamped.Select(w => Regex.Replace(w, @"^\[\d{4}/\d\d/\d\d \d\d:\d\d:\d\d\] ", string.Empty)));
             Assert.All(tStamped, w => Assert.Matches(@"^\[\d{4}/\d\d/\d\d \d\d:\d\d:\d\d\] ", w));
