@@ -152,9 +152,9 @@ namespace HootRomChecker
             // The log is written beside the executable, named after it without its extension plus
             // a timestamp, e.g. "HootRomChecker_2024-01-31 09-05-07.log"; hyphens replace colons
             // because a colon cannot appear in a file name.
-            string LOG_DIR = Path.ChangeExtension(Application.ExecutablePath, null); //拡張子削除
+            string tLogBaseName = Path.ChangeExtension(Application.ExecutablePath, null); //拡張子削除
             DateTime tNow = DateTime.Now;
-            using (StreamWriter objStreamWriter = new StreamWriter(LOG_DIR + string.Format("_{0}.log", tNow.ToString("yyyy-MM-dd HH-mm-ss")), false, System.Text.Encoding.Unicode))
+            using (StreamWriter objStreamWriter = new StreamWriter(tLogBaseName + string.Format("_{0}.log", tNow.ToString("yyyy-MM-dd HH-mm-ss")), false, System.Text.Encoding.Unicode))
             {
                 // 書き込み
                 foreach (ListViewItem tListViewItem in listView.Items)
