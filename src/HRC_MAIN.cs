@@ -450,7 +450,6 @@ namespace HootRomChecker
                     }
                     m_Log(tNG);
                 }
-                continue;
             }
         }
 
@@ -481,7 +480,6 @@ namespace HootRomChecker
                     Name = tXmlNode.InnerText,
                     Crc = tCrc == null ? 0 : Convert.ToInt32(tCrc, 16)
                 });
-                continue;
             }
             return tFilenameCrcList;
         }
@@ -508,7 +506,6 @@ namespace HootRomChecker
                             Name = tArchivesItem.Key,
                             Crc = (int)tArchivesItem.Crc,
                         });
-                        continue;
                     }
                     // An archive is marked as used only after all its entries were listed; if
                     // opening it throws, it is not added, so m_FindUnusedRom reports it.
@@ -708,7 +705,7 @@ namespace HootRomChecker
                 foreach (XmlNode tXmlNode in tXmlDocument.SelectNodes("gamelist/childlists/list"))
                 {
                     // パスを相対パスで登録しているため絶対パスに変換(上の階層をたどれるようにhierarchyに+1.)
-                    var tChildFileName = Path.GetFullPath($"{tXmlNode.InnerText}");
+                    var tChildFileName = Path.GetFullPath(tXmlNode.InnerText);
                     // The returned order is passed on, so numbering runs depth-first across the
                     // whole tree, e.g. root=1, child=2, grandchild=3, next child=4; m_ReadXml uses
                     // it as the progress value. Lists that refer to each other in a loop are not
